@@ -27,7 +27,7 @@ public class LoadScene : MonoBehaviour
             if (whiteout.color.a > 0.98f)
             {
                 Debug.Log("Got here.");
-                SceneManager.LoadScene("Level");
+                SceneManager.LoadScene(levelToLoad);
             }
         }
         

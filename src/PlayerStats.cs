@@ -20,6 +20,15 @@ public class PlayerStats : MonoBehaviour
     [SerializeField] bool home;
 
     /// <summary>
+    /// Statics outlive scene loads, so both stats are refilled when the player is created.
+    /// </summary>
+    void Start()
+    {
+        currentTemperature = maxTemperature;
+        currentSanity = maxSanity;
+    }
+
+    /// <summary>
     /// Called by name through SendMessage from DirectionalWind.
     /// </summary>
     void DamageTemperature(float intensity)
@@ -30,6 +39,13 @@ public class PlayerStats : MonoBehaviour
 
     void Update ()
     {
+        // Either stat reaching zero loses the game; checked before the recovery below lifts
+        // warmth off zero again.
+        if (currentSanity <= 0 || currentTemperature <= 0)
+        {
+            GameManager.lose = true;
+        }
+
         temperatureMeter.fillAmount = currentTemperature / maxTemperature;
         // Food can push temperature above the maximum; the meter is already full then, so the
         // colour marks the bonus.
@@ -58,12 +74,6 @@ public class PlayerStats : MonoBehaviour
         }
         
         sanityMeter.fillAmount = currentSanity / maxSanity;
-
-        // Either stat reaching zero loses the game.
-        if (currentSanity <= 0 || currentTemperature <= 0)
-        {
-            GameManager.lose = true;
-        }
 	}
 
     void OnTriggerEnter(Collider coll)

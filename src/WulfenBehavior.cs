@@ -21,6 +21,8 @@ public class WulfenBehavior : MonoBehaviour
     {
         anim = GetComponent<Animator>();
         agent = GetComponent<UnityEngine.AI.NavMeshAgent>();
+        // Static, so it outlives a reload that ended with the player inside the cone.
+        inRange = false;
     }
 
     // Update is called once per frame
