@@ -2,6 +2,7 @@
 // object's position, triggers, rays, bodies moved by velocity and agents walking straight.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -39,18 +40,19 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             Vector3 d = direction.normalized;
             float best = float.MaxValue;
-            foreach (Collider box in Object.FindObjectsOfType<Collider>())
+            foreach (Collider box in Object.FindObjectsOfType<Collider>().Where(c => !c.isTrigger))
             {
+                Vector3 center = box.transform.position;
                 float near = float.MinValue;
                 float far = float.MaxValue;
                 for (int axis = 0; axis < 3; axis++)
                 {
-                    float low = (box.transform.position[axis] - box.size[axis] / 2 - origin[axis]) / d[axis];
-                    float high = (box.transform.position[axis] + box.size[axis] / 2 - origin[axis]) / d[axis];
+                    float low = (center[axis] - box.size[axis] / 2 - origin[axis]) / d[axis];
+                    float high = (center[axis] + box.size[axis] / 2 - origin[axis]) / d[axis];
                     near = MathF.Max(near, MathF.Min(low, high));
                     far = MathF.Min(far, MathF.Max(low, high));
                 }
-                if (!box.isTrigger && near > 0 && near <= far && near < best)
+                if (near > 0 && near <= far && near < best)
                 {
                     best = near;
                     hitInfo.transform = box.transform;
