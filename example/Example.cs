@@ -76,7 +76,7 @@ public static class Example
         parts.Add(string.Join(" ", new[] { "board", "nail", "weapon", "jerky", "beans", "soup" }.Select(k => k + " " + Find<Text>(k + "Text").text)));
         Add(parts, "cost ", Find<Text>("CostPanel")?.text.Replace("\n", " "));
         Add(parts, "qte ", Find<Transform>("QTE") == null ? null : Meter("QTEMeter"));
-        string roof = F(Find<Renderer>("Roof").material.color.a);
+        string roof = F(Find<Renderer>("Roof").sharedMaterial.color.a);
         Add(parts, "roof ", roof == "1" ? null : roof);
         Add(parts, "lit ", string.Join(" ", UnityEngine.Object.FindObjectsOfType<Highlight>().Where(h => h.GetComponent<Renderer>().enabled).Select(h => h.transform.parent.name)));
         Add(parts, "", Find<Renderer>("MapIcon").enabled ? "map icon" : null);
@@ -177,11 +177,11 @@ public static class Example
         Box(Make("CabinSafeZone", "SafeZone", new Vector3(0, 0.63f, -12)), new Vector3(8, 2, 8), true);
         GameObject roof = Make("Roof", "Roof", new Vector3(0, 3, -12));
         Box(roof, new Vector3(8, 0.5f, 8), false);
-        Material solid = new Material();
+        Material solid = new Material { name = "Solid" };
         roof.AddComponent<MeshRenderer>().material = solid;
         FadeTransparency fade = roof.AddComponent<FadeTransparency>();
         Host.Set(fade, "solidMaterial", solid);
-        Host.Set(fade, "fadeMaterial", new Material());
+        Host.Set(fade, "fadeMaterial", new Material { name = "Fade" });
         for (int x = -9; x <= 9; x += 3)
         {
             GameObject point = Make("RepairPoint", "Untagged", new Vector3(x, 0.63f, -6));

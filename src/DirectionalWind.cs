@@ -43,5 +43,9 @@ public class DirectionalWind : MonoBehaviour
                 line.enabled = false;
             }
         }
+        else
+        {
+            line.enabled = false;
+        }
 	}
 }

@@ -17,6 +17,10 @@ public class FadeTransparency : MonoBehaviour
         ogColor = mat.color;
         fadeColor = ogColor;
         fadeColor.a = 0;
+        currentColor = ogColor;
+        // Own copies, made once: the frames below swap and colour them without making new ones.
+        solidMaterial = new Material(solidMaterial);
+        fadeMaterial = new Material(fadeMaterial);
     }
 
     void Fade ()
@@ -35,16 +39,16 @@ public class FadeTransparency : MonoBehaviour
             currentColor = Color.Lerp(currentColor, fadeColor, Time.deltaTime * speed);
             // The transparent material is used only while fading; the solid one returns once the
             // colour is back to the original.
-            GetComponent<Renderer>().material = fadeMaterial;
-            GetComponent<Renderer>().material.color = currentColor;
+            GetComponent<Renderer>().sharedMaterial = fadeMaterial;
+            GetComponent<Renderer>().sharedMaterial.color = currentColor;
         }
         else
         {            
             currentColor = Color.Lerp(currentColor, ogColor, Time.deltaTime * speed);
-            GetComponent<Renderer>().material.color = currentColor;
+            GetComponent<Renderer>().sharedMaterial.color = currentColor;
             if (currentColor == ogColor)
             {
-                GetComponent<Renderer>().material = solidMaterial;
+                GetComponent<Renderer>().sharedMaterial = solidMaterial;
             }
         }
 

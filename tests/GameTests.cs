@@ -63,15 +63,18 @@ public class GameTests
     {
         StartLevel();
         Renderer roof = GameObject.Find("Roof").GetComponent<Renderer>();
-        Material solid = roof.material;
+        Assert.DoesNotContain("roof", Play(""));
         Play("51 Horizontal=1");
         Assert.Equal(5, Position("Player").x, 1);
         Assert.Equal(1, GameObject.Find("Model").transform.forward.x, 2);
         Assert.DoesNotContain("roof", Play("120 Vertical=-1"));
         Assert.Contains("roof 0 ", Play("50 Horizontal=-1"));
-        Assert.NotSame(solid, roof.material);
+        Material faded = roof.sharedMaterial;
+        Assert.Equal("Fade", faded.name);
+        Assert.Contains("roof 0 ", Play("5"));
+        Assert.Same(faded, roof.sharedMaterial);
         Assert.DoesNotContain("roof", Play("100 Vertical=1", "60"));
-        Assert.Same(solid, roof.material);
+        Assert.Equal("Solid", roof.sharedMaterial.name);
     }
 
     [Fact]

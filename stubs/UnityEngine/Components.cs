@@ -8,7 +8,21 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material;
+        public Material sharedMaterial;
+
+        // As in the engine, reading material first gives this renderer its own copy of a shared one.
+        public Material material
+        {
+            get
+            {
+                if (sharedMaterial != null && sharedMaterial.owner != this)
+                {
+                    sharedMaterial = new Material(sharedMaterial) { owner = this };
+                }
+                return sharedMaterial;
+            }
+            set { sharedMaterial = value; }
+        }
 
         public Bounds bounds
         {
@@ -33,10 +47,17 @@ namespace UnityEngine
     public class Material : Object
     {
         Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        internal Renderer owner;
 
         public Material()
         {
             color = new Color(1, 1, 1, 1);
+        }
+
+        public Material(Material source)
+        {
+            name = source.name;
+            colors = new Dictionary<string, Color>(source.colors);
         }
 
         public Color color
