@@ -204,7 +204,7 @@ public static class Example
         Box(Make("Shelter", "SafeZone", new Vector3(12, 0.63f, 0)), new Vector3(2, 2, 2), true);
 
         GameObject wolf = Make("Wulfen", "Untagged", new Vector3(0, 0.63f, 25));
-        wolf.transform.rotation = Quaternion.LookRotation(new Vector3(0, 0, -1), new Vector3(0, 1, 0));
+        wolf.transform.rotation = Quaternion.LookRotation(new Vector3(0, 0, -1), Vector3.up);
         Box(wolf, One, false);
         wolf.AddComponent<NavMeshAgent>().speed = 4;
         wolf.AddComponent<Animator>();

@@ -19,7 +19,7 @@ public class DirectionalWind : MonoBehaviour
     void Update ()
     {        
         // Orbits the parent about the world up axis at rotationSpeed degrees per second.
-        transform.RotateAround(transform.parent.position, new Vector3(0,1,0),Time.deltaTime * rotationSpeed);
+        transform.RotateAround(transform.parent.position, Vector3.up,Time.deltaTime * rotationSpeed);
 
         RaycastHit rayInfo;
 

@@ -36,10 +36,10 @@ public class PlayerMovement : MonoBehaviour
         Vector3 rigDir = new Vector3(inputX, 0, inputZ).normalized;
 
         RaycastHit rayInfo;
-        Vector3 start = transform.position + new Vector3(0, 1, 0);
+        Vector3 start = transform.position + Vector3.up;
         // Casts straight up from one unit above the player; a Roof hit is told to Fade every frame
         // it stays overhead.
-        Vector3 dir = transform.TransformDirection(new Vector3(0, 1, 0));
+        Vector3 dir = transform.TransformDirection(Vector3.up);
 
         if (Physics.Raycast(start, dir, out rayInfo))
         {
@@ -51,7 +51,7 @@ public class PlayerMovement : MonoBehaviour
 
         if ((inputX != 0 || inputZ != 0) && !halted)
         {
-            characterModel.rotation = Quaternion.LookRotation(new Vector3(inputX, 0, inputZ), new Vector3(0, 1, 0));
+            characterModel.rotation = Quaternion.LookRotation(new Vector3(inputX, 0, inputZ), Vector3.up);
             animator.SetBool("Moving", true);
         }
         else

@@ -22,6 +22,11 @@ namespace UnityEngine
             get { return new Vector3(0, 0, 0); }
         }
 
+        public static Vector3 up
+        {
+            get { return new Vector3(0, 1, 0); }
+        }
+
         public Vector3 normalized
         {
             get

@@ -228,7 +228,7 @@ namespace UnityEngine
 
         public void LookAt(Transform target)
         {
-            rotation = Quaternion.LookRotation(target.position - position, new Vector3(0, 1, 0));
+            rotation = Quaternion.LookRotation(target.position - position, Vector3.up);
         }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)

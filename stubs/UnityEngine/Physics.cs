@@ -138,7 +138,7 @@ namespace UnityEngine.AI
             float left = Vector3.Distance(destination, transform.position);
             if (left > 0 && Host.Live(this))
             {
-                transform.rotation = Quaternion.LookRotation(new Vector3(way.x, 0, way.z), new Vector3(0, 1, 0));
+                transform.rotation = Quaternion.LookRotation(new Vector3(way.x, 0, way.z), Vector3.up);
                 transform.position += way.normalized * MathF.Min(speed * deltaTime, left);
             }
         }
